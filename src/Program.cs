@@ -18,9 +18,9 @@ namespace scanner {
                 return;
             }
             var APP_ID = args[1];
-            var API_KEY = "YOUR_SECRET_KEY";
+            var SECRET_KEY = "YOUR_SECRET_KEY";
             // The timeout is in milliseconds, so 30000 allows thirty seconds per request.
-            var client = new Baidu.Aip.Ocr.Ocr(APP_ID, API_KEY) { Timeout = 30000 };
+            var client = new Baidu.Aip.Ocr.Ocr(APP_ID, SECRET_KEY) { Timeout = 30000 };
             try {
                 string path = args[2];
                 var image = File.ReadAllBytes(path);
