@@ -29,7 +29,7 @@ namespace scanner {
 
                 // A response without words_result throws here, and the catch below reports it.
                 var array = result["words_result"].ToArray();
-                for (int i = 0; i < array.Count(); i++) {
+                for (int i = 0; i < array.Length; i++) {
                     Console.WriteLine(array[i]["words"]);
                 }
             } catch (Exception e) {
